@@ -7,8 +7,6 @@ using Microsoft.Practices.EnterpriseLibrary.Data;
 
 using Microsoft.Practices.EnterpriseLibrary.Data.Sql;
 
-using System.Data.SqlClient;
-using System.Data.OleDb;
 
 namespace DA
 {

@@ -1,0 +1,7 @@
+namespace BE
+{
+    public class BEUsuario
+    {
+        public string Cod_Usu { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace BE
+{
+    public class beMarca
+    {
+        public int IDMarca { get; set; }
+    }
+}

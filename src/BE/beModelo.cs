@@ -1,0 +1,7 @@
+namespace BE
+{
+    public class beModelo
+    {
+        public int IDModelo { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace BE
+{
+    public class beParte
+    {
+        public DateTime FechaInicio { get; set; }
+        public DateTime FechaFin { get; set; }
+    }
+}
