@@ -316,3 +316,135 @@ ON DUPLICATE KEY UPDATE Partes_Orden_Servicio.cantidad = cantidad//
 CREATE PROCEDURE sp_EliminarPartes_Orden_Servicio(id_solicitud_mantenimiento INT, id_parte INT)
 DELETE FROM Partes_Orden_Servicio WHERE Partes_Orden_Servicio.id_solicitud_mantenimiento = id_solicitud_mantenimiento
     AND Partes_Orden_Servicio.id_parte = id_parte//
+
+-- Perfiles y sus menús (las filas de Menu se ingresan en la base)
+CREATE TABLE Perfil (
+    PerfilId CHAR(36) PRIMARY KEY,
+    Nombre VARCHAR(100),
+    Descripcion VARCHAR(500),
+    LogUsuarioId INT
+)//
+
+CREATE TABLE Menu (MenuId CHAR(36) PRIMARY KEY, Nombre VARCHAR(100), Orden INT)//
+
+CREATE TABLE PerfilUsuario (PerfilId CHAR(36), MenuId CHAR(36), PRIMARY KEY (PerfilId, MenuId))//
+
+CREATE PROCEDURE InsertarPerfil(PerfilId CHAR(36), Nombre VARCHAR(100), Descripcion VARCHAR(500), LogUsuarioId INT)
+INSERT INTO Perfil VALUES (PerfilId, Nombre, Descripcion, LogUsuarioId)
+ON DUPLICATE KEY UPDATE Perfil.Nombre = Nombre, Perfil.Descripcion = Descripcion, Perfil.LogUsuarioId = LogUsuarioId//
+
+CREATE PROCEDURE EliminarPerfil(PerfilId CHAR(36))
+BEGIN
+    DELETE FROM Perfil WHERE Perfil.PerfilId = PerfilId;
+    SELECT ROW_COUNT();
+END//
+
+CREATE PROCEDURE ObtenerPerfiles(Nombre VARCHAR(100))
+SELECT p.* FROM Perfil p WHERE IFNULL(Nombre, '') = '' OR p.Nombre LIKE CONCAT('%', Nombre, '%')//
+
+CREATE PROCEDURE ObtenerMenuXPerfilId(PerfilId CHAR(36))
+SELECT m.* FROM Menu m JOIN PerfilUsuario pu ON pu.MenuId = m.MenuId WHERE pu.PerfilId = PerfilId//
+
+CREATE PROCEDURE ObtenerMenuDisponibleXPerfilId(PerfilId CHAR(36))
+SELECT m.* FROM Menu m
+WHERE m.MenuId NOT IN (SELECT pu.MenuId FROM PerfilUsuario pu WHERE pu.PerfilId = PerfilId)//
+
+CREATE PROCEDURE InsertarPerfilUsuario(PerfilId CHAR(36), MenuId CHAR(36))
+INSERT INTO PerfilUsuario VALUES (PerfilId, MenuId)//
+
+CREATE PROCEDURE EliminarPerfilUsuario(PerfilId CHAR(36), MenuId CHAR(36))
+DELETE FROM PerfilUsuario WHERE PerfilUsuario.PerfilId = PerfilId AND PerfilUsuario.MenuId = MenuId//
+
+CREATE PROCEDURE ObtenerMenuPrincipal(PerfilId CHAR(36))
+SELECT m.* FROM Menu m JOIN PerfilUsuario pu ON pu.MenuId = m.MenuId WHERE pu.PerfilId = PerfilId
+ORDER BY m.Orden//
+
+-- Usuarios (las filas de UsuarioRDC se ingresan en la base)
+CREATE TABLE Usuario (
+    UsuarioId INT AUTO_INCREMENT PRIMARY KEY,
+    Nombres VARCHAR(100),
+    Login VARCHAR(50),
+    Email VARCHAR(100),
+    Password VARCHAR(100),
+    PerfilId CHAR(36),
+    LogUsuarioId INT,
+    Estado BOOLEAN
+)//
+
+CREATE TABLE UsuarioRDC (Cod_InfObs INT, UsuarioId INT, PRIMARY KEY (Cod_InfObs, UsuarioId))//
+
+CREATE PROCEDURE InsertarUsuario(UsuarioId INT, Nombres VARCHAR(100), Login VARCHAR(50), Email VARCHAR(100),
+    Password VARCHAR(100), PerfilId CHAR(36), LogUsuarioId INT, Estado BOOLEAN)
+INSERT INTO Usuario VALUES (UsuarioId, Nombres, Login, Email, Password, PerfilId, LogUsuarioId, Estado)
+ON DUPLICATE KEY UPDATE Usuario.Nombres = Nombres, Usuario.Login = Login, Usuario.Email = Email,
+    Usuario.Password = Password, Usuario.PerfilId = PerfilId, Usuario.LogUsuarioId = LogUsuarioId, Usuario.Estado = Estado//
+
+CREATE PROCEDURE EliminarUsuario(UsuarioId INT)
+DELETE FROM Usuario WHERE Usuario.UsuarioId = UsuarioId//
+
+CREATE PROCEDURE ObtenerUsuarios(Nombre VARCHAR(100))
+SELECT u.* FROM Usuario u WHERE IFNULL(Nombre, '') = '' OR u.Nombres LIKE CONCAT('%', Nombre, '%')//
+
+CREATE PROCEDURE ObtenerUsuariosXPerfilId(PerfilId CHAR(36))
+SELECT u.* FROM Usuario u WHERE u.PerfilId = PerfilId//
+
+CREATE PROCEDURE sp_ConsultarUsuarios(UsuarioId VARCHAR(20))
+SELECT u.* FROM Usuario u WHERE IFNULL(UsuarioId, '') = '' OR u.UsuarioId = UsuarioId//
+
+CREATE PROCEDURE ObtenerDetalleUsuario(UsuarioId INT)
+SELECT u.*, p.Nombre AS Perfil FROM Usuario u LEFT JOIN Perfil p ON p.PerfilId = u.PerfilId
+WHERE u.UsuarioId = UsuarioId//
+
+-- Ingreso: el usuario activo con ese login y contraseña, con su perfil
+CREATE PROCEDURE ValidarUsuario(Login VARCHAR(50), Password VARCHAR(100))
+SELECT u.*, p.Nombre AS Perfil FROM Usuario u LEFT JOIN Perfil p ON p.PerfilId = u.PerfilId
+WHERE u.Login = Login AND u.Password = Password AND u.Estado//
+
+CREATE PROCEDURE ActualizarPassword(Login VARCHAR(50), PasswordNuevo VARCHAR(100), PasswordAntiguo VARCHAR(100))
+BEGIN
+    IF NOT EXISTS (SELECT 1 FROM Usuario u WHERE u.Login = Login AND u.Password = PasswordAntiguo) THEN
+        SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'El login o la contraseña actual no son correctos';
+    END IF;
+    UPDATE Usuario SET Usuario.Password = PasswordNuevo WHERE Usuario.Login = Login AND Usuario.Password = PasswordAntiguo;
+END//
+
+CREATE PROCEDURE RecuperarPassword(Login VARCHAR(50))
+SELECT u.Email, u.Password FROM Usuario u WHERE u.Login = Login//
+
+CREATE PROCEDURE ObtenerUsuariosRDC(Cod_InfObs INT)
+SELECT u.* FROM Usuario u JOIN UsuarioRDC r ON r.UsuarioId = u.UsuarioId WHERE r.Cod_InfObs = Cod_InfObs//
+
+CREATE PROCEDURE ObtenerUsuariosQA(UsuarioId INT)
+SELECT u.* FROM Usuario u JOIN Perfil p ON p.PerfilId = u.PerfilId
+WHERE p.Nombre = 'QA' AND (IFNULL(UsuarioId, 0) = 0 OR u.UsuarioId = UsuarioId)//
+
+-- Consultas comunes: validar nombre, ubigeo y tipos de cambio (sus filas se ingresan en la base)
+CREATE PROCEDURE ValidarNombre(Id CHAR(36), IdUsuario INT, Nombre VARCHAR(100), Tipo VARCHAR(20), OUT IsValid BOOLEAN)
+SET IsValid = NOT (
+    (Tipo = 'Perfil' AND EXISTS (SELECT 1 FROM Perfil p WHERE p.Nombre = Nombre AND p.PerfilId <> Id))
+    OR (Tipo = 'Usuario' AND EXISTS (SELECT 1 FROM Usuario u WHERE u.Login = Nombre AND u.UsuarioId <> IdUsuario)))//
+
+CREATE TABLE Departamento (DepartamentoId CHAR(36) PRIMARY KEY, Nombre VARCHAR(100))//
+CREATE TABLE Provincia (ProvinciaId CHAR(36) PRIMARY KEY, DepartamentoId CHAR(36), Nombre VARCHAR(100))//
+CREATE TABLE Distrito (DistritoId CHAR(36) PRIMARY KEY, ProvinciaId CHAR(36), Nombre VARCHAR(100))//
+
+CREATE PROCEDURE ObtenerDepartamentos()
+SELECT d.* FROM Departamento d ORDER BY d.Nombre//
+
+CREATE PROCEDURE ObtenerProvincias(DepartamentoId CHAR(36))
+SELECT p.* FROM Provincia p WHERE p.DepartamentoId = DepartamentoId//
+
+CREATE PROCEDURE ObtenerDistritos(ProvinciaId CHAR(36))
+SELECT d.* FROM Distrito d WHERE d.ProvinciaId = ProvinciaId//
+
+CREATE TABLE TipoCambio (
+    Fecha DATETIME,
+    Moneda VARCHAR(20),
+    Compra DECIMAL(10, 4),
+    Venta DECIMAL(10, 4),
+    PRIMARY KEY (Fecha, Moneda)
+)//
+
+CREATE PROCEDURE sp_ObtenerTodosTipoCambios(criterio VARCHAR(20))
+SELECT t.* FROM TipoCambio t WHERE IFNULL(criterio, '') = '' OR t.Moneda LIKE CONCAT('%', criterio, '%')
+ORDER BY t.Fecha DESC//
