@@ -24,13 +24,13 @@ namespace DA
             dbDatos.AddInParameter(dbComando, "@Estado", DbType.Boolean, oUsuario.Estado);
             dbDatos.ExecuteNonQuery(dbComando);
         }
-        public static void EliminarUsuario(int uidUsuarioId)
+        public static void EliminarUsuario(int intUsuarioId)
         {
             Database dbDatos = new SqlDatabase(Configuracion.GetConnection);
             DbCommand dbComando = dbDatos.GetStoredProcCommand("EliminarUsuario");
             
 
-            dbDatos.AddInParameter(dbComando, "@UsuarioId", DbType.Int32, uidUsuarioId);
+            dbDatos.AddInParameter(dbComando, "@UsuarioId", DbType.Int32, intUsuarioId);
             dbDatos.ExecuteNonQuery(dbComando);
         }
         public static DataTable ObtenerUsuarios(string strNombres)
@@ -71,11 +71,11 @@ namespace DA
             dbDatos.AddInParameter(dbComando, "@Login", DbType.String, strLogin);
             return dbDatos.ExecuteDataSet(dbComando).Tables[0];
         }
-        public static DataTable ObtenerDetalleUsuario(int uidUsuarioId)
+        public static DataTable ObtenerDetalleUsuario(int intUsuarioId)
         {
             Database dbDatos = new SqlDatabase(Configuracion.GetConnection);
             DbCommand dbComando = dbDatos.GetStoredProcCommand("ObtenerDetalleUsuario");
-            dbDatos.AddInParameter(dbComando, "@UsuarioId", DbType.Int32, uidUsuarioId);
+            dbDatos.AddInParameter(dbComando, "@UsuarioId", DbType.Int32, intUsuarioId);
             return dbDatos.ExecuteDataSet(dbComando).Tables[0];
         }
 
@@ -98,14 +98,14 @@ intCod_Obs);
         /// <summary>
         /// Método que permite buscar los usuarios del Area de QA según su código de usuario.
         /// </summary>
-        /// <param name="uidUsuarioId">Código de usuario</param>
+        /// <param name="intUsuarioId">Código de usuario</param>
         /// <returns></returns>
-        public static DataTable ObtenerUsuariosQA(int uidUsuarioId)
+        public static DataTable ObtenerUsuariosQA(int intUsuarioId)
         {
             Database dbDatos = new SqlDatabase(Configuracion.GetConnection);
             DbCommand dbComando = 
 dbDatos.GetStoredProcCommand("ObtenerUsuariosQA");
-            dbDatos.AddInParameter(dbComando, "@UsuarioId", DbType.Int32, uidUsuarioId);
+            dbDatos.AddInParameter(dbComando, "@UsuarioId", DbType.Int32, intUsuarioId);
             return dbDatos.ExecuteDataSet(dbComando).Tables[0];
         }
 
